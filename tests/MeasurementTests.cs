@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using NationalInstruments.InstrumentFramework.RFmx.Mode;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+using Xunit;
+
+namespace Tdscdma.Chp.Tests
+{
+    public class MeasurementTests
+    {
+        // As the host does: the class exported for mode "Tdscdma" and measurement "Channel Power" in the plug-in's assembly.
+        private static IMeasurementFactory FindFactory()
+        {
+            var factoryType = Assembly.Load("Tdscdma.Chp").GetTypes().Single(type =>
+                type.GetCustomAttribute<ExportMeasurementFactoryAttribute>() is ExportMeasurementFactoryAttribute export
+                && export.ModeName == "Tdscdma" && export.MeasurementName == "Channel Power");
+            return (IMeasurementFactory)Activator.CreateInstance(factoryType);
+        }
+
+        private static IMeasurement CreateMeasurement()
+        {
+            return FindFactory().CreateMeasurement(Enumerable.Empty<IDriverAttribute>(), null, null);
+        }
+
+        [Fact]
+        public void HostFindsTheExportedFactoryAndGetsTheChannelPowerMeasurement()
+        {
+            var factory = FindFactory();
+            var measurement = factory.CreateMeasurement(Enumerable.Empty<IDriverAttribute>(), null, null);
+
+            Assert.Equal("Channel Power", factory.MeasurementName);
+            Assert.Equal(7352320, factory.MeasurementEnabledAttributeIdentifier);
+            Assert.Equal("Channel Power", measurement.Name);
+            Assert.Equal("CHP", measurement.ShortName);
+            Assert.True(measurement.SupportsCompositeMeasurement);
+            Assert.Empty(measurement.PrimaryResultsAttributes);
+            Assert.Same(BaseMeasurementResultsFormatter.Empty, measurement.CreateResultsFormatter());
+            Assert.Empty(measurement.CreateAttributeCollections());
+            Assert.Empty(measurement.CreateResultCollections());
+        }
+
+        [Fact]
+        public void CreateAttributesGivesTheElevenChpSettingsAndTheEnabledOne()
+        {
+            var measurement = CreateMeasurement();
+            var attributes = measurement.CreateAttributes().ToList();
+
+            Assert.Equal(new (int, string, object)[]
+            {
+                (7352320, "CHPEnabled", false), (7352332, "RbwAuto", true), (7352333, "Rbw", 5636.0), (7352334, "RbwFilterType", 0L),
+                (7352337, "SweepTimeAuto", true), (7352338, "SweepTime", 660e-6), (7352327, "AveragingEnabled", false),
+                (7352326, "AveragingCount", 10), (7352329, "AveragingType", 0L), (7352340, "AllTracesEnabled", true),
+                (7352323, "NumberOfAnalysisThreads", 1),
+            }, attributes.Select(attribute => (attribute.Identifier, attribute.Tag, attribute.DefaultValue)));
+            Assert.Same(attributes[0], measurement.MeasurementEnabledAttribute);
+        }
+
+        [Fact]
+        public void CreateResultsGivesCarrierIntegrationBandwidthAndAbsolutePower()
+        {
+            Assert.Equal(new[]
+            {
+                (7352322, "Carrier Integration Bandwidth", "CarrierIntegrationBandwidth"),
+                (7352341, "Carrier Absolute Power", "CarrierAbsolutePower"),
+            }, CreateMeasurement().CreateResults().Select(result => (result.Identifier, result.Name, result.Tag)));
+        }
+
+        [Fact]
+        public void CreateTracesBuildsTheChpSpectrumTraceOnTheModeAttributes()
+        {
+            var measurement = CreateMeasurement();
+            var sweepTime = new DriverAttribute(1, "Spectrum Sweep Time", AttributeTag.SpectrumSweepTime.ToString(), 1e-3);
+            var allTracesEnabled = new DriverAttribute(2, "Spectrum All Traces Enabled", AttributeTag.SpectrumAllTracesEnabled.ToString(), false);
+            var modeAttributes = measurement.CreateAttributes().Concat(new[] { sweepTime, allTracesEnabled }).ToList();
+
+            var trace = Assert.Single(measurement.CreateTraces(modeAttributes, Enumerable.Empty<IRepeatedAttributesCollection>(), null));
+
+            var data = Assert.IsType<SpectrumAttribute>(trace.DataAttribute);
+            Assert.Equal("DataCHP", data.Tag);
+            Assert.Equal(new Func<string, float[]>(StaticModeOperations.FetchChpSpectrum), data.Fetch);
+            Assert.Same(sweepTime, trace.SweepTimeAttribute);
+            Assert.Same(allTracesEnabled, trace.AllTracesEnabledAttribute);
+            Assert.Equal(new[] { modeAttributes[0], modeAttributes[9] }, trace.AttributesDeterminingAvailability);
+            Assert.Same(trace, Assert.Single(measurement.DefaultVisibleTraces));
+        }
+
+        [Fact]
+        public void DataCaptureConfigurationNamesTheEightSettingsThatNeedANewCapture()
+        {
+            Assert.Equal(new[] { "AveragingType", "AveragingEnabled", "AveragingCount", "SweepTimeAuto", "SweepTime", "RbwFilterType", "RbwAuto", "Rbw" },
+                CreateMeasurement().GetDataCaptureConfigurationAttributesTag());
+        }
+    }
+}
