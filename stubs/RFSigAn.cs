@@ -7,16 +7,12 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 {
     public enum AttributeTag
     {
-        MeasurementEnabled,
         CHPEnabled,
         RbwAuto,
         Rbw,
         RbwFilterType,
-        ResolutionBandwidthAuto,
-        ResolutionBandwidth,
         SweepTimeAuto,
         SweepTime,
-        SweepTimeInterval,
         AveragingEnabled,
         AveragingCount,
         AveragingType,

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using NationalInstruments.InstrumentFramework;
 using NationalInstruments.InstrumentFramework.RFmx.Mode;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
@@ -91,6 +93,42 @@ namespace Tdscdma.Chp.Tests
         {
             Assert.Equal(new[] { "AveragingType", "AveragingEnabled", "AveragingCount", "SweepTimeAuto", "SweepTime", "RbwFilterType", "RbwAuto", "Rbw" },
                 CreateMeasurement().GetDataCaptureConfigurationAttributesTag());
+        }
+
+        // As the host does: the measurement's settings panel, with the host's builder and the measurement's attributes keyed by tag.
+        private static (IMeasurementSettingsPanelMultipleMeasurements, Dictionary<string, IDriverAttribute>) CreateSettingsPanel()
+        {
+            var measurement = CreateMeasurement();
+            var attributeDictionary = measurement.CreateAttributes().ToDictionary(attribute => attribute.Tag);
+            return ((IMeasurementSettingsPanelMultipleMeasurements)measurement.SettingsPanel, attributeDictionary);
+        }
+
+        [Fact]
+        public void TierOneHoldsTheSweepTimeAutoCompositeAndTheChpSwitch()
+        {
+            var (settingsPanel, attributeDictionary) = CreateSettingsPanel();
+
+            var tierOne = settingsPanel.CreateTier1ViewModelAttributes(new SettingsPanelBuilder(), attributeDictionary,
+                new Dictionary<string, IRepeatedAttributesCollection>());
+
+            Assert.Equal(new (string, string)[] { ("SweepTimeAuto", "SweepTime"), ("CHPEnabled", null) },
+                tierOne.Select(attribute => (attribute.Attribute.Tag, attribute.RelatedAttribute?.Tag)));
+        }
+
+        [Fact]
+        public void TierTwoGivesTheChpListItemWithRbwSweepTimeAndAveragingGroups()
+        {
+            var (settingsPanel, attributeDictionary) = CreateSettingsPanel();
+
+            var listItem = Assert.Single(settingsPanel.CreateTierTwoListItems(new SettingsPanelBuilder(), attributeDictionary,
+                new Dictionary<string, IRepeatedAttributesCollection>()));
+
+            Assert.Equal(("CHP", "Channel Power"), (listItem.ShortName, listItem.MeasurementName));
+            Assert.Equal(new (string, string, string)[]
+            {
+                ("RBW", "RbwAuto", "Rbw"), ("RBW", "RbwFilterType", null), ("Sweep Time", "SweepTimeAuto", "SweepTime"),
+                ("Averaging", "AveragingEnabled", null), ("Averaging", "AveragingCount", null), ("Averaging", "AveragingType", null),
+            }, listItem.Attributes.Select(attribute => (attribute.Group, attribute.Attribute.Tag, attribute.RelatedAttribute?.Tag)));
         }
     }
 }

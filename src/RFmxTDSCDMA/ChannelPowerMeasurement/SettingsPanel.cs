@@ -18,7 +18,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.Chp.Internal
         {
             new[]
             {
-                AttributeTag.MeasurementEnabled,
+                AttributeTag.CHPEnabled,
             },
             new[]
             {
@@ -46,12 +46,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.Chp.Internal
 
         private static readonly List<(string compositeTagValue, string relatedTagValue)> Tier2RBWTagsWithAutoSwitch = new List<(string compositeTagValue, string relatedTagValue)>()
         {
-            (AttributeTag.ResolutionBandwidthAuto.ToString(),      AttributeTag.ResolutionBandwidth.ToString()),
+            (AttributeTag.RbwAuto.ToString(),      AttributeTag.Rbw.ToString()),
         };
 
         private static readonly List<(string compositeTagValue, string relatedTagValue)> SweepTimeTagsWithAutoSwitch = new List<(string compositeTagValue, string relatedTagValue)>()
         {
-            (AttributeTag.SweepTimeAuto.ToString(),                 AttributeTag.SweepTimeInterval.ToString()),
+            (AttributeTag.SweepTimeAuto.ToString(),                 AttributeTag.SweepTime.ToString()),
         };
 
         private static readonly AttributeTag[] Tier2AveragingAttributeTags = {
