@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using NationalInstruments.InstrumentFramework;
 using NationalInstruments.InstrumentFramework.RFmx.Mode;
-using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 
 var factoryType = Assembly.Load("Tdscdma.Chp").GetTypes().Single(type =>
@@ -31,16 +30,7 @@ foreach (var result in measurement.CreateResults())
 }
 Console.WriteLine($"Data capture configuration: {string.Join(", ", measurement.GetDataCaptureConfigurationAttributesTag())}");
 
-// The mode's attributes as the host holds them: the measurement's own, plus the mode's spectrum settings.
-var modeAttributes = attributes.Concat(new[]
-{
-    AttributeFactory.CreateDoubleAttribute(AttributeAccess.Mutable, UpdateBehavior.All, 0, new Dictionary<string, int>(), true, false,
-        "Spectrum Sweep Time", AttributeTag.SpectrumSweepTime.ToString(), "Spectrum", new DefaultStateChecker(), 1e-3,
-        new DefaultMetricUnitsChecker(Units.Second), new DefaultDoubleRangeChecker(0, double.PositiveInfinity), new SecondsFormatter(), true),
-    AttributeFactory.CreateBooleanAttribute(AttributeAccess.Mutable, UpdateBehavior.All, 0, new Dictionary<string, int>(), true, false,
-        "Spectrum All Traces Enabled", AttributeTag.SpectrumAllTracesEnabled.ToString(), "Spectrum", new DefaultStateChecker(), false, true),
-}).ToList();
-foreach (var trace in measurement.CreateTraces(modeAttributes, Enumerable.Empty<IRepeatedAttributesCollection>(), null))
+foreach (var trace in measurement.CreateTraces(attributes, Enumerable.Empty<IRepeatedAttributesCollection>(), null))
 {
     Console.WriteLine($"Trace \"{trace.Label}\": data {trace.DataAttribute.Tag}, sweep time {trace.SweepTimeAttribute?.Tag}, " +
         $"all traces {trace.AllTracesEnabledAttribute?.Tag}, available by {string.Join(", ", trace.AttributesDeterminingAvailability.Select(a => a?.Tag))}");

@@ -26,8 +26,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         BandwidthPartNumber,
         CarrierIntegrationBandwidth,
         CarrierAbsolutePower,
-        SpectrumSweepTime,
-        SpectrumAllTracesEnabled,
         DataCHP,
     }
 

@@ -70,20 +70,18 @@ namespace Tdscdma.Chp.Tests
         }
 
         [Fact]
-        public void CreateTracesBuildsTheChpSpectrumTraceOnTheModeAttributes()
+        public void CreateTracesBuildsTheChpSpectrumTraceOnTheChpSweepTimeAndTraceSwitch()
         {
             var measurement = CreateMeasurement();
-            var sweepTime = new DriverAttribute(1, "Spectrum Sweep Time", AttributeTag.SpectrumSweepTime.ToString(), 1e-3);
-            var allTracesEnabled = new DriverAttribute(2, "Spectrum All Traces Enabled", AttributeTag.SpectrumAllTracesEnabled.ToString(), false);
-            var modeAttributes = measurement.CreateAttributes().Concat(new[] { sweepTime, allTracesEnabled }).ToList();
+            var modeAttributes = measurement.CreateAttributes().ToList();
 
             var trace = Assert.Single(measurement.CreateTraces(modeAttributes, Enumerable.Empty<IRepeatedAttributesCollection>(), null));
 
             var data = Assert.IsType<SpectrumAttribute>(trace.DataAttribute);
             Assert.Equal("DataCHP", data.Tag);
             Assert.Equal(new Func<string, float[]>(StaticModeOperations.FetchChpSpectrum), data.Fetch);
-            Assert.Same(sweepTime, trace.SweepTimeAttribute);
-            Assert.Same(allTracesEnabled, trace.AllTracesEnabledAttribute);
+            Assert.Same(modeAttributes[5], trace.SweepTimeAttribute);
+            Assert.Same(modeAttributes[9], trace.AllTracesEnabledAttribute);
             Assert.Equal(new[] { modeAttributes[0], modeAttributes[9] }, trace.AttributesDeterminingAvailability);
             Assert.Same(trace, Assert.Single(measurement.DefaultVisibleTraces));
         }

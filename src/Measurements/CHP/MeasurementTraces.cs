@@ -13,8 +13,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.Chp.Internal
             return new List<ITrace>()
             {
                 TraceFactory.CreateChPTrace(CreateSpectrumAttribute(),
-                    AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.SpectrumSweepTime.ToString()),
-                    AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.SpectrumAllTracesEnabled.ToString()),
+                    AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.SweepTime.ToString()),
+                    AttributeUtility.GetAttributeFromTag(modeAttributes, MeasurementTraceEnabledTag),
                     CreateAttributesDeterminingTraceAvailability(modeAttributes),
                     false, modeMarkerCollection, -1, TraceLabel, ConfigurationLexicon.CHPTrace)
             };
