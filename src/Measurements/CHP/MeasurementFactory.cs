@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.Mode;
-using NationalInstruments.InstrumentFramework.RFmx.Tdscdma.Chp.Internal;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma.Chp
