@@ -1,4 +1,4 @@
-// Does the host's part: finds the plug-in's exported factory, as InstrumentStudio does, and runs every job through it.
+// Does the host's part: finds the plug-in's exported factory, as InstrumentStudio does, and runs the measurement through it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
